@@ -1,0 +1,13 @@
+using UnityEngine;
+using Ookii.Dialogs;
+
+
+
+public class CloseOnClick : OnClicker {
+
+    override public void OnClick()
+    {
+        Application.Quit();
+    }
+
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class KillSelfOnStart : MonoBehaviour
+{
+    void Start()
+    {
+        Destroy(gameObject);
+    }
+}
