@@ -468,6 +468,7 @@ public class CameraTrack : MonoBehaviour
                 foreach (GameObject y in x.GetComponent<Picblocker>().myBalls)
                 {
                     y.transform.position = y.transform.position - oldPos;
+                    y.GetComponent<EditWaypointOnClick>().myPos = y.GetComponent<EditWaypointOnClick>().myPos - oldPos;
                 }
 
                 ++i;

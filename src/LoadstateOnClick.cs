@@ -25,7 +25,7 @@ public class LoadstateOnClick : OnClicker
             
             print("file name loaded is " + paths[0]);
             print("compared to new  is " + new System.Uri(paths[0]).AbsoluteUri);
-            string oldStarter = ("file:///" + Application.streamingAssetsPath + "/Memories/").Replace(" ", "%20");
+            string oldStarter = new System.Uri(Application.streamingAssetsPath + "/Memories/").AbsoluteUri;
             
             string replacedURL =new System.Uri(paths[0]).AbsoluteUri.Replace(oldStarter, "");
             

@@ -85,7 +85,7 @@ public class Picblocker : MonoBehaviour {
 				return;
 			}
 			Debug.Log ("the chosen image's full name is " + paths [0]);
-			string memoriesUrl = ("file:///" + Application.streamingAssetsPath + "/Memories/").Replace (" ", "%20");
+			string memoriesUrl = new Uri (Application.streamingAssetsPath + "/Memories/").AbsoluteUri;
 			Debug.Log (memoriesUrl);
 			fullName = new Uri (paths [0]).AbsoluteUri.Replace (memoriesUrl, "");
 		} else {

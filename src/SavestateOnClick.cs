@@ -15,8 +15,8 @@ public class SavestateOnClick : OnClicker {
 		}
 		string trimmed = path.Remove (0, (Application.streamingAssetsPath + "/Memories/").Length);
 		trimmed = trimmed.Substring (0, trimmed.Length - 4);
-		int parts = trimmed.Split (new char[]{ '\\' }).Length;
-		string fName = trimmed.Split (new char[]{ '\\' }) [parts - 1];
+		int parts = trimmed.Split (new char[]{ '\\', '/' }).Length;
+		string fName = trimmed.Split (new char[]{ '\\', '/' }) [parts - 1];
 		print ("full path is " + path + ", path/truetrimmed name is " + trimmed + " and " + fName);
 		string relativePath = path.Remove (0, (Application.streamingAssetsPath + "/").Length);
 		Debug.LogWarning ("about to file test check path: " + relativePath);
@@ -30,7 +30,7 @@ public class SavestateOnClick : OnClicker {
 			print ("LENGTH: This memory palace isn't in the right spot, please make a new one");
 			return;
 		}
-		if (trimmed.Split (new char[]{ '\\' }) [parts - 2] != fName) {
+		if (trimmed.Split (new char[]{ '\\', '/' }) [parts - 2] != fName) {
 			print ("LAST 2 NOT SAME: This memory palace isn't in the right spot, please make a new one");
 			return;
 		}
@@ -49,7 +49,9 @@ public class SavestateOnClick : OnClicker {
 			bigFile = bigFile.Remove (0, (Application.streamingAssetsPath + "/").Length);
 			bigFile = dePercentify (bigFile);
 			Debug.LogWarning ("about to file test check path: " + bigFile);
-			if (!BetterStreamingAssets.FileExists (bigFile)) {
+			if (picker.myFilePath == "" || picker.myFilePath == "Fail") {
+				Debug.LogWarning ("This room has no picture to copy");
+			} else if (!BetterStreamingAssets.FileExists (bigFile)) {
 				Debug.LogWarning ("We don't have this image in our saved folder! " + folderPath + "/" + picker.myTrueName + " lets transfer it over,,,");
 				Debug.LogWarning ("over from its current supposed location at " + picker.myFilePath);
 				bigFile = picker.myFilePath.Remove (0, (Application.streamingAssetsPath + "/").Length);
