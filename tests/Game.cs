@@ -58,6 +58,16 @@ public abstract class Game : IDisposable
         return CameraTrack.me.myPicBlocks[index].GetComponent<Picblocker>();
     }
 
+    // Loads a saved palace Memories/P/P.txt: room 0 shows a.png, stretched once, with waypoints "one" and "two";
+    // room 1 has no picture and waypoint "three".
+    protected void LoadPalace()
+    {
+        Png(memories + "P/a.png", 20, 10);
+        File.WriteAllLines(memories + "P/P.txt", new[] { "a.png", "1", "0", ":Waypoint:", "-15", "1", "-6", "one", ":EndWaypoint:",
+            ":Waypoint:", "-15", "2", "-8", "two", ":EndWaypoint:", "", "0", "0", ":Waypoint:", "-35", "1.4", "-3.5", "three", ":EndWaypoint:" });
+        Run("click Load", "P/P.txt", "wait 70");
+    }
+
     protected static string Png(string path, int width, int height)
     {
         Directory.CreateDirectory(Path.GetDirectoryName(path));
