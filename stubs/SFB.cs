@@ -6,16 +6,10 @@ using System.IO;
 
 namespace SFB
 {
+    // The dialog reads any path, so the filters are not kept.
     public struct ExtensionFilter
     {
-        public string Name;
-        public string[] Extensions;
-
-        public ExtensionFilter(string filterName, params string[] filterExtensions)
-        {
-            Name = filterName;
-            Extensions = filterExtensions;
-        }
+        public ExtensionFilter(string filterName, params string[] filterExtensions) { }
     }
 
     public static class StandaloneFileBrowser

@@ -21,7 +21,7 @@ namespace UnityEngine
         public override bool Equals(object o) { return o is Object other && this == other; }
         public override int GetHashCode() { return base.GetHashCode(); }
 
-        public static void Destroy(Object o) { Engine.destroying.Add(o); }
+        public static void Destroy(Object o) { if (o) { Engine.destroying.Add(o); } }
 
         public static T FindObjectOfType<T>() where T : Component { return FindObjectsOfType<T>().FirstOrDefault(); }
 
@@ -94,7 +94,6 @@ namespace UnityEngine
         public int layer;
         public string tag = "Untagged";
         public Transform transform { get { return (Transform)components[0]; } }
-        public bool activeSelf { get { return active; } }
         public bool activeInHierarchy { get { return active && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
         public void SetActive(bool value) { active = value; }

@@ -102,12 +102,12 @@ namespace UnityEngine
             get { return Object.FindObjectsOfType<Camera>().FirstOrDefault(c => c.gameObject.tag == "MainCamera"); }
         }
 
-        public Ray ScreenPointToRay(Vector3 pos) { return new Ray { origin = transform.position, direction = pos - transform.position, camera = this }; }
+        // The ray goes through the pointed point: Physics.Raycast needs only its camera.
+        public Ray ScreenPointToRay(Vector3 pos) { return new Ray { camera = this }; }
     }
 
     public struct Ray
     {
-        public Vector3 origin, direction;
         internal Camera camera;
     }
 
