@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -211,13 +212,13 @@ public class JobTests : Game
     [Fact]
     public void LoadTutorial()
     {
-        string presets = Path.GetFullPath("../../../../Assets/StreamingAssets/Presets");
+        string presets = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../Assets/StreamingAssets/Presets"));
         foreach (string file in Directory.GetFiles(presets, "*", SearchOption.AllDirectories))
         {
             Directory.CreateDirectory(Path.GetDirectoryName(file.Replace(presets, memories + "../Presets")));
             File.Copy(file, file.Replace(presets, memories + "../Presets"));
         }
-        string look = Run("click Tutorial", "wait 2", "look");
+        Run("click Tutorial", "wait 2");
         Assert.Null(Look("Help"));
         Assert.Contains("Outline]", Look("Next"));
         Assert.Contains("texture Welcome.png", Look("Picblock 0"));
