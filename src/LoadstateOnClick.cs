@@ -194,7 +194,7 @@ public class LoadstateOnClick : OnClicker
 
         int end = rev.IndexOf('/');
         
-        char[] charArray2 = rev.Substring(0, end).ToCharArray();
+        char[] charArray2 = (end < 0 ? "" : rev.Substring(end + 1)).ToCharArray();
         Array.Reverse(charArray2);
         string return1 =  new string(charArray2);
         

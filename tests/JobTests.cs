@@ -207,6 +207,16 @@ public class JobTests : Game
         Assert.Equal("three", Room(1).myBalls.Single().GetComponent<EditWaypointOnClick>().myText);
         Assert.Null(Look("Wayball 2"));
         Assert.Equal(3, CameraTrack.me.myPicBlocks.Count);
+
+        // A palace straight in Memories, or in a folder within another, finds its pictures beside it.
+        File.WriteAllLines(memories + "Loose.txt", new[] { "cat.png", "0", "0" });
+        Png(memories + "cat.png", 40, 30);
+        Run("click Load", "Loose.txt", "wait 70");
+        Assert.Contains("texture cat.png 40x30", Look("Picblock 0"));
+        Png(memories + "sub/Farm/cat.png", 12, 6);
+        File.WriteAllLines(memories + "sub/Farm/Farm.txt", new[] { "cat.png", "0", "0" });
+        Run("click Load", "sub/Farm/Farm.txt", "wait 70");
+        Assert.Contains("texture cat.png 12x6", Look("Picblock 0"));
     }
 
     [Fact]
