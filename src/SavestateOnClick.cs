@@ -35,56 +35,56 @@ public class SavestateOnClick : OnClicker {
 			return;
 		}
 		print ("This is a file with text already on it. Lets overwrite it! ");
-		WriteupTxtSave (path, Application.streamingAssetsPath + "/Memories/" + fName);
+		WriteupTxtSave (path, Application.streamingAssetsPath + "/Memories/" + trimmed.Substring (0, trimmed.Length - fName.Length - 1));
 	}
 	public void WriteupTxtSave(string path, string folderPath) {
-		StreamWriter sw = new StreamWriter (path, false);
-		Debug.LogWarning ("Starting a full save,,, path " + path + ", folder path " + folderPath);
-		foreach (GameObject g in CameraTrack.me.myPicBlocks) {
-			Picblocker picker = g.GetComponent<Picblocker> ();
-			sw.WriteLine (picker.myTrueName);
-			sw.WriteLine (picker.curExpand);
-			sw.WriteLine (picker.curRotate);
-			string bigFile = folderPath + "/" + picker.myTrueName;
-			bigFile = bigFile.Remove (0, (Application.streamingAssetsPath + "/").Length);
-			bigFile = dePercentify (bigFile);
-			Debug.LogWarning ("about to file test check path: " + bigFile);
-			if (picker.myFilePath == "" || picker.myFilePath == "Fail") {
-				Debug.LogWarning ("This room has no picture to copy");
-			} else if (!BetterStreamingAssets.FileExists (bigFile)) {
-				Debug.LogWarning ("We don't have this image in our saved folder! " + folderPath + "/" + picker.myTrueName + " lets transfer it over,,,");
-				Debug.LogWarning ("over from its current supposed location at " + picker.myFilePath);
-				bigFile = picker.myFilePath.Remove (0, (Application.streamingAssetsPath + "/").Length);
+		using (StreamWriter sw = new StreamWriter (path, false)) {
+			Debug.LogWarning ("Starting a full save,,, path " + path + ", folder path " + folderPath);
+			foreach (GameObject g in CameraTrack.me.myPicBlocks) {
+				Picblocker picker = g.GetComponent<Picblocker> ();
+				sw.WriteLine (picker.myTrueName);
+				sw.WriteLine (picker.curExpand);
+				sw.WriteLine (picker.curRotate);
+				string bigFile = folderPath + "/" + picker.myTrueName;
+				bigFile = bigFile.Remove (0, (Application.streamingAssetsPath + "/").Length);
 				bigFile = dePercentify (bigFile);
 				Debug.LogWarning ("about to file test check path: " + bigFile);
-				if (!BetterStreamingAssets.FileExists (bigFile)) {
-					Debug.LogWarning ("Except that doesn't exist either? wat r we doin");
-					if (File.Exists ("file:///" + picker.myFilePath)) {
-						Debug.LogWarning ("It exists as a file dummy,");
-						File.Copy ("file:///" + picker.myFilePath, folderPath + "/" + picker.myTrueName);
+				if (picker.myFilePath == "" || picker.myFilePath == "Fail") {
+					Debug.LogWarning ("This room has no picture to copy");
+				} else if (!BetterStreamingAssets.FileExists (bigFile)) {
+					Debug.LogWarning ("We don't have this image in our saved folder! " + folderPath + "/" + picker.myTrueName + " lets transfer it over,,,");
+					Debug.LogWarning ("over from its current supposed location at " + picker.myFilePath);
+					bigFile = picker.myFilePath.Remove (0, (Application.streamingAssetsPath + "/").Length);
+					bigFile = dePercentify (bigFile);
+					Debug.LogWarning ("about to file test check path: " + bigFile);
+					if (!BetterStreamingAssets.FileExists (bigFile)) {
+						Debug.LogWarning ("Except that doesn't exist either? wat r we doin");
+						if (File.Exists (dePercentify (picker.myFilePath))) {
+							Debug.LogWarning ("It exists as a file dummy,");
+							File.Copy (dePercentify (picker.myFilePath), dePercentify (folderPath + "/" + picker.myTrueName));
+						} else {
+							Debug.LogWarning (dePercentify (picker.myFilePath) + " doesn't exist either");
+						}
+						Debug.LogWarning ("what is this look like?: /Memories/Green%20eggs/IMG_0497.JPG");
 					} else {
-						Debug.LogWarning ("file:///" + picker.myFilePath + " doesn't exist either");
+						Debug.LogWarning ("We found it! yae. trying to copy from " + dePercentify (picker.myFilePath) + " to " + dePercentify (folderPath + "/" + picker.myTrueName));
+						Debug.LogWarning ("does source file exist? " + File.Exists (dePercentify (picker.myFilePath)));
+						File.Copy (dePercentify (picker.myFilePath), dePercentify (folderPath + "/" + picker.myTrueName));
 					}
-					Debug.LogWarning ("what is this look like?: /Memories/Green%20eggs/IMG_0497.JPG");
-				} else {
-					Debug.LogWarning ("We found it! yae. trying to copy from " + dePercentify (picker.myFilePath) + " to " + dePercentify (folderPath + "/" + picker.myTrueName));
-					Debug.LogWarning ("does source file exist? " + File.Exists (dePercentify (picker.myFilePath)));
-					File.Copy (dePercentify (picker.myFilePath), dePercentify (folderPath + "/" + picker.myTrueName));
+				}else {
+					Debug.LogWarning ("The image exists in that folder! yae!");
 				}
-			}else {
-				Debug.LogWarning ("The image exists in that folder! yae!");
+				foreach (GameObject g2 in picker.myBalls) {
+					sw.WriteLine (":Waypoint:");
+					sw.WriteLine (g2.transform.position.x);
+					sw.WriteLine (g2.transform.position.y);
+					sw.WriteLine (g2.transform.position.z);
+					sw.WriteLine (g2.GetComponent<EditWaypointOnClick> ().myText);
+					sw.WriteLine (":EndWaypoint:");
+				}
 			}
-			foreach (GameObject g2 in picker.myBalls) {
-				sw.WriteLine (":Waypoint:");
-				sw.WriteLine (g2.transform.position.x);
-				sw.WriteLine (g2.transform.position.y);
-				sw.WriteLine (g2.transform.position.z);
-				sw.WriteLine (g2.GetComponent<EditWaypointOnClick> ().myText);
-				sw.WriteLine (":EndWaypoint:");
-			}
+			print ("Saved to file: " + path);
 		}
-		print ("Saved to file: " + path);
-		sw.Close ();
 	}
 
 	public static string dePercentify(string before) {

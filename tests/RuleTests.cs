@@ -49,6 +49,13 @@ public class RuleTests : Game
         Assert.Empty(Directory.GetDirectories(memories));
         Run("click Save", "Farm", "click Rotate", "click Save", "Farm/Farm.txt");
         Assert.Equal("1", File.ReadAllLines(memories + "Farm/Farm.txt")[2]);
+        // A palace in a folder within another keeps its pictures in its own folder.
+        Png(memories + "cat.png", 40, 30);
+        Directory.CreateDirectory(memories + "sub/Farm");
+        File.Copy(memories + "Farm/Farm.txt", memories + "sub/Farm/Farm.txt");
+        Run("click \"Picblock 0\"", "cat.png", "wait 2", "click Save", "sub/Farm/Farm.txt");
+        Assert.Equal("cat.png", File.ReadAllLines(memories + "sub/Farm/Farm.txt")[0]);
+        Assert.True(File.Exists(memories + "sub/Farm/cat.png"));
     }
 
     [Fact]
