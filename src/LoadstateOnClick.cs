@@ -246,13 +246,19 @@ public class LoadstateOnClick : OnClicker
 
                 print("Loading waypoint #" + waypointPos + " at " + x + " " + y + " " + z + " with name " + myText);
 
-                string line = allScripts[++j];
+                string line = ++j < allScripts.Length ? allScripts[j] : null;
                 
                 //  we add more text to this waypoint until we find the next :waypoint starter
                 while(line != null && line != ":Waypoint:" && line != ":EndWaypoint:")
                 {
                     myText = myText + ("\r\n" + line);
-                    line = allScripts[++j];
+                    line = ++j < allScripts.Length ? allScripts[j] : null;
+                }
+
+                //  a new :waypoint starter is left for the next run to read
+                if(line == ":Waypoint:")
+                {
+                    j--;
                 }
 
                 print("we gots the waypoint ball text which is: " + myText);
@@ -287,6 +293,7 @@ public class LoadstateOnClick : OnClicker
                 else
                 {
                     Debug.Log( "couldnt find material Materials/PictureMaterials/" + allScripts[j] + " unsuccessfully!");
+                    CameraTrack.me.MakeNewPicBlock(newMaterial);
                 }
 
                 print("expandin up picblock #" + picPos + " this many times " + allScripts[j+1] + " before " + allScripts[j] );
