@@ -8,7 +8,7 @@ public class EditCurwaypointOnClick : OnClicker
 
     override public void OnClick()
     {
-
+        if (!CameraTrack.me.curWaypoint) { return; }
         CameraTrack.me.SetupText(CameraTrack.me.curWaypoint, CameraTrack.me.curWaypoint.GetComponent<EditWaypointOnClick>().myText, 2);
     
     }

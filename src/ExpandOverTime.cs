@@ -16,6 +16,7 @@ public class ExpandOverTime : MonoBehaviour
         transform.localScale = transform.localScale + new Vector3(startingScale, startingScale, startingScale) * mover;
         if(transform.localScale.x >= startingScale)
         {
+            transform.localScale = new Vector3(startingScale, startingScale, startingScale);
             Destroy(this);
         }
     }

@@ -137,8 +137,8 @@ public class Picblocker : MonoBehaviour {
 	}
 	public static string getTrueName(string fileLocation, bool isFullName, bool trimEnd) {
 		string preFull = isFullName ? fileLocation : getFullName (fileLocation);
-		string extension = preFull.Substring(preFull.Length - 4);
-		string full =preFull.Substring(0, preFull.Length - 4);
+		string extension = System.IO.Path.GetExtension(preFull);
+		string full =preFull.Substring(0, preFull.Length - extension.Length);
 		string[] sep = full.Split (new char[]{ '/' });
 		if (sep.Length == 1) {
 			return full + (trimEnd ? "" : extension);

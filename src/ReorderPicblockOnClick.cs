@@ -28,7 +28,7 @@ public class ReorderPicblockOnClick : OnClicker {
 			foreach (GameObject g in  CameraTrack.me.myPicBlocks[CameraTrack.me.currentPos - 1].GetComponent<Picblocker>().myBalls) {
 				g.GetComponent<EditWaypointOnClick> ().myPos = g.GetComponent<EditWaypointOnClick> ().myPos - CameraTrack.me.picBlockPosAdjust;
 				g.GetComponent<Moveto> ().InstantComplete ();
-				g.transform.position = CameraTrack.me.theaterMode ? g.GetComponent<EditWaypointOnClick> ().myPos  + new Vector3 (0, 10.2f, -2.5f) * CameraTrack.me.currentPos : g.GetComponent<EditWaypointOnClick> ().myPos ;
+				g.transform.position = CameraTrack.me.theaterMode ? g.GetComponent<EditWaypointOnClick> ().myPos  + new Vector3 (0, 10.2f, -2.5f) * (CameraTrack.me.currentPos - 1) : g.GetComponent<EditWaypointOnClick> ().myPos ;
 			}
 		}else {
 			//finish the general reorder
@@ -56,7 +56,7 @@ public class ReorderPicblockOnClick : OnClicker {
 			foreach (GameObject g in  CameraTrack.me.myPicBlocks[CameraTrack.me.currentPos + 1].GetComponent<Picblocker>().myBalls) {
 				g.GetComponent<EditWaypointOnClick> ().myPos = g.GetComponent<EditWaypointOnClick> ().myPos + CameraTrack.me.picBlockPosAdjust;
 				g.GetComponent<Moveto> ().InstantComplete ();
-				g.transform.position = CameraTrack.me.theaterMode ? g.GetComponent<EditWaypointOnClick> ().myPos  + new Vector3 (0, 10.2f, -2.5f) * CameraTrack.me.currentPos : g.GetComponent<EditWaypointOnClick> ().myPos ;
+				g.transform.position = CameraTrack.me.theaterMode ? g.GetComponent<EditWaypointOnClick> ().myPos  + new Vector3 (0, 10.2f, -2.5f) * (CameraTrack.me.currentPos + 1) : g.GetComponent<EditWaypointOnClick> ().myPos ;
 			}
 		}
 		CameraTrack.me.myPicblockBacker.SetActive (CameraTrack.me.currentPos != 0);
