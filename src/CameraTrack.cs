@@ -178,7 +178,6 @@ public class CameraTrack : MonoBehaviour
         if (ballin)
         {
             ballin = false;
-            Vector3 myPos = myBall.GetComponent<EditWaypointOnClick>().myPos;
             myBall.GetComponent<Moveto>().enabled = true;
             myBall.GetComponent<Moveto>().SetNewTarget(myBall.GetComponent<EditWaypointOnClick>().myPos);
             myBall.GetComponent<HoverTo>().enabled = false;
@@ -206,7 +205,6 @@ public class CameraTrack : MonoBehaviour
         curWaypoint.GetComponent<EditWaypointOnClick>().myText = textBox.GetComponent<InputField>().text;
 
         string textToShow = textBox.GetComponent<InputField>().text;
-        int length = textToShow.Length;
 
         ResizeWaypointText(textToShow, false);
     }
@@ -226,8 +224,6 @@ public class CameraTrack : MonoBehaviour
         myInputText.GetComponent<Text>().text = textToShow;
         myTextHighlight.SetActive(true);
         myTextHighlight.GetComponent<Renderer>().material = editing ? highlightBallColor : normalTextboxColor;
-
-        int length = textToShow.Length;
 
         // This is the narrow case, for preferredWidth under 725. Box width follows the text: a
         // preferredWidth of 400 gives 400 * 0.03836 + 3 ≈ 18.3, and the buttons shift by 400 *
@@ -286,7 +282,6 @@ public class CameraTrack : MonoBehaviour
             textToShow = "Click to move the waypoint to that spot";
         }
 
-        bool isEmpty = textToShow == "";
         myToolText.GetComponent<Text>().text = textToShow;
 
         // Texts of 28 characters or more get a fixed width of 30, and their height grows 2.5 per
