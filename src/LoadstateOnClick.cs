@@ -25,20 +25,20 @@ public class LoadstateOnClick : OnClicker
             
             print("file name loaded is " + paths[0]);
             print("compared to new  is " + new System.Uri(paths[0]).AbsoluteUri);
-            string oldStarter = new System.Uri(Application.streamingAssetsPath + "/Memories/").AbsoluteUri;
+            string memoriesUrl = new System.Uri(Application.streamingAssetsPath + "/Memories/").AbsoluteUri;
             
-            string replacedURL =new System.Uri(paths[0]).AbsoluteUri.Replace(oldStarter, "");
+            string palaceName =new System.Uri(paths[0]).AbsoluteUri.Replace(memoriesUrl, "");
             
-            replacedURL = replacedURL.Substring(0, replacedURL.Length-4);
+            palaceName = palaceName.Substring(0, palaceName.Length-4);
 
-            Debug.Log("replaced is " + replacedURL);
+            Debug.Log("replaced is " + palaceName);
             if(realLoadState != null)
             {
-                realLoadState.StartCoroutine(OutputRoutine(replacedURL, false));
+                realLoadState.StartCoroutine(OutputRoutine(palaceName, false));
             }
             else
             {
-                StartCoroutine(OutputRoutine(replacedURL, false));
+                StartCoroutine(OutputRoutine(palaceName, false));
             }
            
            
@@ -190,15 +190,15 @@ public class LoadstateOnClick : OnClicker
     {
         char[] charArray = fullName.ToCharArray();
         Array.Reverse(charArray);
-        string rev =  new string(charArray);
+        string reversed =  new string(charArray);
 
-        int end = rev.IndexOf('/');
+        int lastSlash = reversed.IndexOf('/');
         
-        char[] charArray2 = (end < 0 ? "" : rev.Substring(end + 1)).ToCharArray();
-        Array.Reverse(charArray2);
-        string return1 =  new string(charArray2);
+        char[] folderChars = (lastSlash < 0 ? "" : reversed.Substring(lastSlash + 1)).ToCharArray();
+        Array.Reverse(folderChars);
+        string folderName =  new string(folderChars);
         
-        return return1;
+        return folderName;
     }
 
     public void LoadPreset(string toLoad)

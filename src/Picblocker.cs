@@ -136,14 +136,14 @@ public class Picblocker : MonoBehaviour {
 		return fileLocation.Remove (0, (Application.streamingAssetsPath + "/Memories/").Length + 8);
 	}
 	public static string getTrueName(string fileLocation, bool isFullName, bool trimEnd) {
-		string preFull = isFullName ? fileLocation : getFullName (fileLocation);
-		string extension = System.IO.Path.GetExtension(preFull);
-		string full =preFull.Substring(0, preFull.Length - extension.Length);
-		string[] sep = full.Split (new char[]{ '/' });
-		if (sep.Length == 1) {
-			return full + (trimEnd ? "" : extension);
+		string fullName = isFullName ? fileLocation : getFullName (fileLocation);
+		string extension = System.IO.Path.GetExtension(fullName);
+		string nameWithoutExtension =fullName.Substring(0, fullName.Length - extension.Length);
+		string[] parts = nameWithoutExtension.Split (new char[]{ '/' });
+		if (parts.Length == 1) {
+			return nameWithoutExtension + (trimEnd ? "" : extension);
 		}
-		return sep[sep.Length - 1] + (trimEnd ? "" : extension);	
+		return parts[parts.Length - 1] + (trimEnd ? "" : extension);	
 	}
 
 
