@@ -26,15 +26,15 @@ public class Highlight : MonoBehaviour
             unhighlight(CameraTrack.me.currentHighlight);
         }
 
-        Highlight newHight = thisThing.GetComponent<Highlight>();
-        if(newHight == null)
+        Highlight newHighlight = thisThing.GetComponent<Highlight>();
+        if(newHighlight == null)
         {
-            newHight = thisThing.AddComponent<Highlight>();
+            newHighlight = thisThing.AddComponent<Highlight>();
         }
 
-        if(newHight.myOutline == null)
+        if(newHighlight.myOutline == null)
         {
-            newHight.myOutline = thisThing.AddComponent<Outline>();
+            newHighlight.myOutline = thisThing.AddComponent<Outline>();
         }
 
         if(thisThing.GetComponent<NextWaypointOnClick>() != null)
@@ -42,9 +42,9 @@ public class Highlight : MonoBehaviour
             thisThing.GetComponent<NextWaypointOnClick>().highlightClicksLeft = 3;
         }
 
-        newHight.myOutline.OutlineWidth = 10;
-        newHight.myOutline.OutlineMode = Outline.Mode.OutlineAndSilhouette;
-        newHight.defaultColor = Color.white;
+        newHighlight.myOutline.OutlineWidth = 10;
+        newHighlight.myOutline.OutlineMode = Outline.Mode.OutlineAndSilhouette;
+        newHighlight.defaultColor = Color.white;
     
     }
 

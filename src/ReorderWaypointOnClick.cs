@@ -13,15 +13,15 @@ public class ReorderWaypointOnClick : OnClicker {
 		if (forwards) {
 			GameObject temp = CameraTrack.me.curWaypoint;
 			Picblocker blocker = CameraTrack.me.myPicBlocks [CameraTrack.me.currentPos].GetComponent<Picblocker> ();
-			int num = blocker.myBalls.IndexOf (CameraTrack.me.curWaypoint);
-			blocker.myBalls [num] = blocker.myBalls [num + 1];
-			blocker.myBalls [num + 1] = temp;
+			int index = blocker.myBalls.IndexOf (CameraTrack.me.curWaypoint);
+			blocker.myBalls [index] = blocker.myBalls [index + 1];
+			blocker.myBalls [index + 1] = temp;
 		} else {
 			GameObject temp = CameraTrack.me.curWaypoint;
 			Picblocker blocker = CameraTrack.me.myPicBlocks [CameraTrack.me.currentPos].GetComponent<Picblocker> ();
-			int num = blocker.myBalls.IndexOf (CameraTrack.me.curWaypoint);
-			blocker.myBalls [num] = blocker.myBalls [num - 1];
-			blocker.myBalls [num - 1] = temp;
+			int index = blocker.myBalls.IndexOf (CameraTrack.me.curWaypoint);
+			blocker.myBalls [index] = blocker.myBalls [index - 1];
+			blocker.myBalls [index - 1] = temp;
 		}
 		CameraTrack.me.SetupText (CameraTrack.me.curWaypoint, CameraTrack.me.curWaypoint.GetComponent<EditWaypointOnClick> ().myText, 2);
 	}

@@ -41,45 +41,45 @@ public class SavestateOnClick : OnClicker {
 		using (StreamWriter sw = new StreamWriter (path, false)) {
 			Debug.LogWarning ("Starting a full save,,, path " + path + ", folder path " + folderPath);
 			foreach (GameObject g in CameraTrack.me.myPicBlocks) {
-				Picblocker picker = g.GetComponent<Picblocker> ();
-				sw.WriteLine (picker.myTrueName);
-				sw.WriteLine (picker.curExpand);
-				sw.WriteLine (picker.curRotate);
-				string bigFile = folderPath + "/" + picker.myTrueName;
+				Picblocker blocker = g.GetComponent<Picblocker> ();
+				sw.WriteLine (blocker.myTrueName);
+				sw.WriteLine (blocker.curExpand);
+				sw.WriteLine (blocker.curRotate);
+				string bigFile = folderPath + "/" + blocker.myTrueName;
 				bigFile = bigFile.Remove (0, (Application.streamingAssetsPath + "/").Length);
 				bigFile = dePercentify (bigFile);
 				Debug.LogWarning ("about to file test check path: " + bigFile);
-				if (picker.myFilePath == "" || picker.myFilePath == "Fail") {
+				if (blocker.myFilePath == "" || blocker.myFilePath == "Fail") {
 					Debug.LogWarning ("This room has no picture to copy");
 				} else if (!BetterStreamingAssets.FileExists (bigFile)) {
-					Debug.LogWarning ("We don't have this image in our saved folder! " + folderPath + "/" + picker.myTrueName + " lets transfer it over,,,");
-					Debug.LogWarning ("over from its current supposed location at " + picker.myFilePath);
-					bigFile = picker.myFilePath.Remove (0, (Application.streamingAssetsPath + "/").Length);
+					Debug.LogWarning ("We don't have this image in our saved folder! " + folderPath + "/" + blocker.myTrueName + " lets transfer it over,,,");
+					Debug.LogWarning ("over from its current supposed location at " + blocker.myFilePath);
+					bigFile = blocker.myFilePath.Remove (0, (Application.streamingAssetsPath + "/").Length);
 					bigFile = dePercentify (bigFile);
 					Debug.LogWarning ("about to file test check path: " + bigFile);
 					if (!BetterStreamingAssets.FileExists (bigFile)) {
 						Debug.LogWarning ("Except that doesn't exist either? wat r we doin");
-						if (File.Exists (dePercentify (picker.myFilePath))) {
+						if (File.Exists (dePercentify (blocker.myFilePath))) {
 							Debug.LogWarning ("It exists as a file dummy,");
-							File.Copy (dePercentify (picker.myFilePath), dePercentify (folderPath + "/" + picker.myTrueName));
+							File.Copy (dePercentify (blocker.myFilePath), dePercentify (folderPath + "/" + blocker.myTrueName));
 						} else {
-							Debug.LogWarning (dePercentify (picker.myFilePath) + " doesn't exist either");
+							Debug.LogWarning (dePercentify (blocker.myFilePath) + " doesn't exist either");
 						}
 						Debug.LogWarning ("what is this look like?: /Memories/Green%20eggs/IMG_0497.JPG");
 					} else {
-						Debug.LogWarning ("We found it! yae. trying to copy from " + dePercentify (picker.myFilePath) + " to " + dePercentify (folderPath + "/" + picker.myTrueName));
-						Debug.LogWarning ("does source file exist? " + File.Exists (dePercentify (picker.myFilePath)));
-						File.Copy (dePercentify (picker.myFilePath), dePercentify (folderPath + "/" + picker.myTrueName));
+						Debug.LogWarning ("We found it! yae. trying to copy from " + dePercentify (blocker.myFilePath) + " to " + dePercentify (folderPath + "/" + blocker.myTrueName));
+						Debug.LogWarning ("does source file exist? " + File.Exists (dePercentify (blocker.myFilePath)));
+						File.Copy (dePercentify (blocker.myFilePath), dePercentify (folderPath + "/" + blocker.myTrueName));
 					}
 				}else {
 					Debug.LogWarning ("The image exists in that folder! yae!");
 				}
-				foreach (GameObject g2 in picker.myBalls) {
+				foreach (GameObject ball in blocker.myBalls) {
 					sw.WriteLine (":Waypoint:");
-					sw.WriteLine (g2.transform.position.x);
-					sw.WriteLine (g2.transform.position.y);
-					sw.WriteLine (g2.transform.position.z);
-					sw.WriteLine (g2.GetComponent<EditWaypointOnClick> ().myText);
+					sw.WriteLine (ball.transform.position.x);
+					sw.WriteLine (ball.transform.position.y);
+					sw.WriteLine (ball.transform.position.z);
+					sw.WriteLine (ball.GetComponent<EditWaypointOnClick> ().myText);
 					sw.WriteLine (":EndWaypoint:");
 				}
 			}
